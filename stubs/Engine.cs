@@ -27,7 +27,7 @@ namespace UnityEngine
         /// <summary>One frame: Start, Update, coroutines whose wait is over, Destroys, then a scene load.</summary>
         public static void runFrame(){
             frame++;
-            foreach (MonoBehaviour b in activeBehaviours()) start(b);
+            startAll();
             foreach (MonoBehaviour b in activeBehaviours()){
                 start(b);
                 send(b, "Update");
@@ -54,6 +54,13 @@ namespace UnityEngine
                 }
             }
             return list;
+        }
+        /// <summary>Start on each active behaviour that has not started, also those that a Start activates.</summary>
+        static void startAll(){
+            List<MonoBehaviour> waiting;
+            while ((waiting = activeBehaviours().FindAll(b => !b.started)).Count > 0){
+                foreach (MonoBehaviour b in waiting) start(b);
+            }
         }
         static void start(MonoBehaviour b){
             if (b.started) return;
@@ -91,7 +98,7 @@ namespace UnityEngine
             if (obj is GameObject g){
                 objects.Remove(g);
                 foreach (Component c in g.components) c.destroyed = true;
-                foreach (GameObject child in objects.FindAll(o => o.transform.parent == g.transform)) destroy(child);
+                foreach (GameObject child in objects.FindAll(o => ReferenceEquals(o.transform.parent, g.transform))) destroy(child);
             }
         }
 
@@ -106,6 +113,8 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray()){
                 if (g.activeInHierarchy) g.awake();
             }
+            // The new scene has started before the player sees it.
+            startAll();
         }
     }
 }
