@@ -15,7 +15,7 @@ while ((line = System.Console.ReadLine()) != null){
     if (w[0] == "wait" && w.Length > 1 && float.TryParse(w[1], out float seconds)){
         for (int i = 1; i < System.Math.Round(seconds / Time.deltaTime); i++) Engine.runFrame();
     }
-    else if (w[0] == "click" && w.Length > 1){
+    else if (w[0] == "click" && w.Length > 1 && w.Skip(2).All(n => int.TryParse(n, out _))){
         string[] name = w[1].Split('.');
         System.Type type = typeof(GameUtils).Assembly.GetType(name[0]);
         Object target = type == null ? null : Object.FindObjectOfType(type);
