@@ -15,8 +15,8 @@ public class KhachNuManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Only 2 and 3 choose a model; any other value leaves curNu null, and line 519 then
-        // throws.
+        // Only 2 and 3 choose a model; any other value leaves curNu null, and the SetActive below
+        // then throws.
         switch (PlayerPrefs.GetInt(GameUtils.Phongtap_KhachID)){
             case 2:
                 curNu = Nu1;
